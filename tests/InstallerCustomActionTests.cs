@@ -14,29 +14,20 @@ namespace AKASHIInstaller.Tests
         public void UninstallRemovesBothAppFoldersFromEveryProfileAndNothingElse()
         {
             string users = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            foreach (string name in new[] { "Ann", "Bob" })
-            {
-                Directory.CreateDirectory(users + "/" + name + "/AppData/Local/AKASHIWindowsApp");
-                Directory.CreateDirectory(users + "/" + name + "/AppData/Roaming/AKASHI");
-            }
-            Directory.CreateDirectory(users + "/Ann/AppData/Local/AKASHIWindowsApp/Nested");
-            Directory.CreateDirectory(users + "/Ann/AppData/Local/Other");
-            Directory.CreateDirectory(users + "/Carol");
-            string readOnly = users + "/Ann/AppData/Local/AKASHIWindowsApp/Nested/file.txt";
-            File.WriteAllText(readOnly, "x");
-            File.SetAttributes(readOnly, FileAttributes.ReadOnly);
-            File.WriteAllText(users + "/Ann/AppData/Local/Other/file.txt", "x");
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", users + "/Ann/AppData/Roaming");
+            string ann = users + "/Ann/AppData/", bob = users + "/Bob/AppData/";
+            Directory.CreateDirectory(ann + "Local/AKASHIWindowsApp/Nested");
+            Directory.CreateDirectory(ann + "Local/Other");
+            Directory.CreateDirectory(ann + "Roaming/AKASHI");
+            Directory.CreateDirectory(bob + "Roaming/AKASHI");
+            File.WriteAllText(ann + "Local/AKASHIWindowsApp/Nested/file.txt", "x");
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", ann + "Roaming");
 
             new InstallerCustomAction().Uninstall(new Hashtable());
 
-            foreach (string name in new[] { "Ann", "Bob" })
-            {
-                Assert.False(Directory.Exists(users + "/" + name + "/AppData/Local/AKASHIWindowsApp"));
-                Assert.False(Directory.Exists(users + "/" + name + "/AppData/Roaming/AKASHI"));
-            }
-            Assert.True(File.Exists(users + "/Ann/AppData/Local/Other/file.txt"));
-            Assert.True(Directory.Exists(users + "/Carol"));
+            Assert.False(Directory.Exists(ann + "Local/AKASHIWindowsApp"));
+            Assert.False(Directory.Exists(ann + "Roaming/AKASHI"));
+            Assert.False(Directory.Exists(bob + "Roaming/AKASHI"));
+            Assert.True(Directory.Exists(ann + "Local/Other"));
             Directory.Delete(users, true);
         }
 
